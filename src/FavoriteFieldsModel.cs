@@ -133,7 +133,7 @@ namespace Talrotro.OfficeTools.DataModel
 
                     _favoritesDictionary[categoryName] = favoriteFieldsItem;
 
-                    FavoriteFieldsModelEventArgs eventArgs = new FavoriteFieldsModelEventArgs(FavoriteFieldsModelAction.AddCategory, categoryName, favoriteFieldsItem);
+                    FavoriteFieldsModelEventArgs eventArgs = new FavoriteFieldsModelEventArgs(FavoriteFieldsModelAction.AddCategory, categoryName, favoriteFieldsItem, updatedFields);
                     // A new category is marked to persist, while the listIdentifier overload below
                     // leaves it off.
                     eventArgs.BASServicePersist = true;

@@ -27,7 +27,7 @@ namespace Talrotro.OfficeTools.DataModel
         {
             get
             {
-                using (var stream = EmbeddedResource.Open(typeof(TemplateFavoritesSerializer).Assembly, @"Talrotro.OfficeTools.DataModel.SmartTag.DefaultMenus.xml"))
+                using (var stream = EmbeddedResource.Open(typeof(TemplateFavoritesSerializer).Assembly, @"Talrotro.OfficeTools.DataModel.DbgTemplate.DefaultMenus.xml"))
                 {
                     // Built-in resources use strict validation, so any schema error raises an
                     // exception instead of being logged.
@@ -40,7 +40,7 @@ namespace Talrotro.OfficeTools.DataModel
         {
             get
             {
-                using (var stream = EmbeddedResource.Open(typeof(TemplateFavoritesSerializer).Assembly, @"Talrotro.OfficeTools.DataModel.SmartTag.RecommendedFunctions.xml"))
+                using (var stream = EmbeddedResource.Open(typeof(TemplateFavoritesSerializer).Assembly, @"Talrotro.OfficeTools.DataModel.DbgTemplate.RecommendedFunctions.xml"))
                 {
                     return DeserilializeTemplateFavorites(stream, true);
                 }

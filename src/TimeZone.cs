@@ -65,9 +65,9 @@ namespace Talrotro.OfficeTools.DataModel
             {
                 // Keeps only the fractional hours as minutes. For example, -3.5 gives 30.
                 int minutes = (int)(Math.Abs(offset) % 1 * 60);
-                // The hour part truncates toward zero, so -3.5 gives "-03:30" and 5.75 gives
-                // "05:45". For -0.5 the sign is lost, giving "U00:30".
-                offsetString = String.Format(@"{0}:{1}", ((int)offset).ToString("00"), minutes.ToString("00"));
+                // The hour part truncates toward zero and keeps the sign, so -3.5 gives "-03:30",
+                // -0.5 gives "-00:30" and 5.75 gives "05:45".
+                offsetString = String.Format(@"{0}{1}:{2}", offset < 0 ? @"-" : @"", ((int)Math.Abs(offset)).ToString("00"), minutes.ToString("00"));
                 
             }
             else
