@@ -41,7 +41,7 @@ namespace Talrotro.OfficeTools.DataModel
         /// </summary>
         public static TimeZoneLibraryType DeserilializeTimeZoneLibrary(Stream stream)
         {
-            TimeZoneLibraryType scenarios = null;
+            TimeZoneLibraryType library = null;
             
             using (Stream xsdstream = EmbeddedResource.Open(typeof(TimeZoneLibrarySerializer).Assembly, "Talrotro.OfficeTools.DataModel.TimeZoneLibrary.xsd"))
             {
@@ -59,22 +59,22 @@ namespace Talrotro.OfficeTools.DataModel
                     using (var reader = XmlReader.Create(stream, settings))
                     {
                         var serializer = new XmlSerializer(typeof(TimeZoneLibraryType));
-                        scenarios = (TimeZoneLibraryType)serializer.Deserialize(reader);
+                        library = (TimeZoneLibraryType)serializer.Deserialize(reader);
                     }
                 }
             }
 
-            return scenarios;
+            return library;
         }
 
         /// <summary>
         /// Serializes to a UTF-16 StringWriter.
         /// </summary>
-        public static String SerializedTimeZoneLibrary(TimeZoneLibraryType scenarios)
+        public static String SerializedTimeZoneLibrary(TimeZoneLibraryType library)
         {
             var serializer = new XmlSerializer(typeof(TimeZoneLibraryType));
             var writer = new StringWriter();
-            serializer.Serialize(writer, scenarios);
+            serializer.Serialize(writer, library);
             return writer.ToString();
         }
 
